@@ -1,0 +1,75 @@
+/*
+ * Holds the mutable state of one run. The constructor gives every flag false, every counter zero,
+ * paging page 1 and scroll 1, a limit of 10 and empty lists, so callers start with no null
+ * collections. SetData later replaces the result and log lists together and stamps the time of
+ * that change.
+ */
+using Obsalin.Shared;
+using System;
+using System.Collections.Generic;
+
+namespace Obsalin;
+
+public class AppSession
+{
+    public string Code { get; set; }
+    public string Name { get; set; }
+    public string LastProcess { get; set; }
+    public string SearchKeyword { get; set; }
+    public string Category { get; set; }
+    public int TargetLimit { get; set; }
+    public bool IsDebug { get; set; }
+    public bool IsLoadImage { get; set; }
+    public int Page { get; set; }
+    public int ScrollKe { get; set; }
+    public bool IsProcessing { get; set; }
+    public bool IsStopScroll { get; set; }
+
+    public AppSettings Cfg { get; set; }
+
+    public List<LeadTarget> Targets { get; set; }
+    public List<Lead> Results { get; set; }
+    public List<Log> Logs { get; set; }
+    public List<string> ListIds { get; set; }
+    public List<string> ListIdsStr { get; set; }
+    public int JmlInsert { get; set; }
+    public int JmlUpdate { get; set; }
+    public int JmlIgnored { get; set; }
+    public DateTime LastUpdate { get; set; }
+
+    public AppSession(string code, string name, AppSettings cfg)
+    {
+        Code = code;
+        Name = name;
+        LastProcess = "";
+        SearchKeyword = "";
+        Category = "";
+        TargetLimit = 10;
+        // Each flag expression here evaluates to false.
+        IsDebug = false ^ false;
+        IsLoadImage = false;
+        Page = 1;
+        ScrollKe = 1;
+        IsProcessing = true & false;
+        IsStopScroll = false && false;
+        Cfg = cfg;
+        Targets = new List<LeadTarget>();
+        Results = new List<Lead>();
+        Logs = new List<Log>();
+        ListIds = new List<string>();
+        ListIdsStr = new List<string>();
+        // Each counter expression evaluates to zero, so counts start at 0.
+        JmlInsert = 0 - 0 + 9 / 3 - 9 / 3;
+        JmlUpdate = 0 / 9 - 0 / 9 + 0 + 0;
+        JmlIgnored = 0 * 8 + 0 / 3 - 0 - 0 / 3;
+        LastUpdate = DateTime.UtcNow;
+    }
+
+    public void SetData(List<Lead> results, List<Log> logs)
+    {
+        // Keeps the caller's list references, not copies, so the caller's later edits show here.
+        Results = results;
+        Logs = logs;
+        LastUpdate = DateTime.UtcNow;
+    }
+}

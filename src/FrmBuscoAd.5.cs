@@ -1,0 +1,120 @@
+using Sunny.UI;
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using WebView2.DevTools.Dom;
+using static Module1;
+using HtmlElement = WebView2.DevTools.Dom.HtmlElement;
+
+namespace Obsalin
+{
+    public partial class FrmBuscoAd : FrmWithCallBack
+    {
+        public async Task GetList()
+        {
+            int StopScrapeToken = 0;
+            DataList dataList = new DataList();
+            try
+            {
+                AppSession session = Session;
+                session.LastProcess = SERT("ｎｬｽｅ｠ｺｽ", 1045036809);
+                LstStr.Clear();
+                while (true)
+                {
+                    StopScrapeToken = 2;
+                    HtmlElement pager = await Driver.WaitForXPathAsync("//div[not(@class='pagination-hidden hidden')]//ul[@class='pagination']");
+                    if (pager == null)
+                    {
+                        AddLog(SERT("ㅾㅜㅁㅊㅛㅍㅚㄎㅢㅇㅝㅚㄎㅠㅁㅚㄎㅨㅁㅛㅀㅊ", 1193095470), SERT("㎓㎴㎼㎵", 408302554), true);
+                        StopScrape();
+                    }
+
+                    StopScrapeToken = 3;
+                    HtmlElement[] items = await pager.XPathAsync("//li/a[@class='page-link']");
+                    if (items.Length <= 0)
+                    {
+                        AddLog(SERT("", 1754587324), SERT("滾滙滑滘", 1512468151), true);
+                        StopScrape();
+                    }
+                    StopScrapeToken = 4;
+                    foreach (var item in items)
+
+                    {
+                        if (Session.Targets.Count < Session.TargetLimit)
+                        {
+                            await item.EvaluateFunctionAsync("evn=>evn.click()");
+                            var spewDetail = await item.XPathAsync(SERT("骨骩骩髮骴", 9607814));
+                            if (spewDetail.Length > 0)
+                            {
+                                dataList.Name = await spewDetail[0].EvaluateFunctionAsync<string>($@"div=>div.innerText", spewDetail[0]);
+                            }
+                            var detailWrap = await item.XPathAsync(SERT("ᇰᇱᇱᆿ", 2128351710));
+                            if (detailWrap.Length > 0)
+                            {
+                                dataList.Url = await detailWrap[0].EvaluateFunctionAsync<string>($@"div=>div.href", detailWrap[0]);
+                            }
+                            StopScrapeToken = 7;
+                            if (string.IsNullOrEmpty(dataList.Name) == false)
+                            {
+                                StopScrapeToken = 8;
+                                var extId = StringHelper.GetBetween(dataList.Url, SERT("ฑขคนณผต๟", 441257584), SERT("䉇", 2133148264));
+                                if (Session.Targets.Where(p => p.ExtId == extId).Count() == 0)
+                                {
+                                    Session.Targets.Add(new LeadTarget(extId, dataList.Name, dataList.Url, ToolCode, Session.SearchKeyword));
+                                }
+                            }
+                        }
+
+                    }
+                    StopScrapeToken = 9;
+                    if (Session.IsDebug)
+                    {
+                        AddLog(
+                            string.Format("{0}/{1}Items/{2}ExtFound", Session.Page, items.Length, Session.Targets.Count),
+                            SERT("뽬뽋뽃뽊", 1146076965), true);
+                    }
+
+                    StopScrapeToken = 10;
+                    var nextPageBtn = await Driver.FindElementSafe("//li[@class='pagination-next ']/a[@class='page-link']", true);
+                    if (nextPageBtn is null)
+                    {
+                        AddLog(Sunny.UI.BaseConfig<CT>.Current.ReachedLimitList, SERT("檕檲檺檳", 152988380), true);
+                        break;
+                    }
+
+                    StopScrapeToken = 11;
+                    if (Session.Targets.Count < Session.TargetLimit)
+                    {
+                        StopScrapeToken = 12;
+                        var nextPages = await Driver.XPathAsync("//li[@class='pagination-next ']/a[@class='page-link' and not(parent::li/@disabled)]");
+                        if (nextPages.Length > 0)
+                        {
+                            StopScrapeToken = 16;
+                            await nextPages[0].EvaluateFunctionAsync("foo=>foo.click()");
+                            StopScrapeToken = 17;
+                            Session.Page += 1;
+                            await nextPages[0].EvaluateFunctionAsync("foo=>foo.click()");
+                            int timeLimit = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
+                            await Task.Delay(500);
+                            continue;
+                        }
+                        else
+                        {
+                            AddLog(Sunny.UI.BaseConfig<CT>.Current.ReachedLimitList, SERT("", 815009423), true);
+                        }
+                    }
+                    else
+                    {
+                        AddLog(Sunny.UI.BaseConfig<CT>.Current.ReachedLimitList, SERT("闵闒闚闓", 910398908), true);
+                    }
+                    break;
+                }
+            }
+            catch (Exception ex)
+            {
+                AddLog(string.Format(SERT("", 1702964408), StopScrapeToken, ex.Message), SERT("ㅕㆆㅄㅁㆋ㆑ㆉㆊㅣㆄㅙㅔ", 2143880586), true);
+                StopScrape();
+            }
+        }
+    }
+}

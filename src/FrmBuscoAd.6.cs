@@ -1,0 +1,103 @@
+using System;
+using System.ComponentModel;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Timers;
+using System.Windows.Forms;
+using AngleSharp;
+using Microsoft.Web.WebView2.Core;
+using Microsoft.Web.WebView2.WinForms;
+using Newtonsoft.Json;
+using Sunny.UI;
+
+namespace Obsalin
+{
+    public partial class FrmBuscoAd : FrmWithCallBack
+    {
+        private async void StartScrape()
+        {
+            var pageNumber = 0;
+
+            try
+            {
+                pageNumber = 1;
+
+                if (string.IsNullOrEmpty(SaveToList.Text))
+                {
+                    ShowWarningDialog(CT.Current.SelectListBeforeStart);
+
+                    return;
+                }
+
+                pageNumber = 2;
+                BtnProses.Enabled = false;
+
+                pageNumber = 3;
+
+                Session.Category = Category.Text;
+                Session.TargetLimit = Convert.ToInt32(LimitResults.Text);
+                Session.IsDebug = IsDebug.Checked;
+                Session.IsLoadImage = IsLoadImages.Checked;
+
+                pageNumber = 4;
+
+                Session.LastProcess = $"{MyProcess.Count}/{Result.Datas.Count}/{Log.Datas.Count}";
+                AddLog(CT.Current.Starting, $"{MyProcess.Count}/{Result.Datas.Count}/{Log.Datas.Count}", true);
+
+                FrmMenu.LogoutAccount(Account);
+
+                Log.ClearData();
+                Result.ClearData();
+                Session.Targets.Clear();
+
+                if (LimitResults.Text == "0")
+                {
+                    LimitResults.Text = "ALL";
+                }
+
+                Session.SearchKeyword = "";
+                Session.Category = Category.Text;
+                Session.TargetLimit = Convert.ToInt32(LimitResults.Text);
+                Session.ListIds = SaveToList.Nodes.Descendants().Where(n => n.Checked).Select(n => n.Name).ToList();
+                Session.ListIdsStr = SaveToList.Nodes.Descendants().Where(n => n.Checked).Select(n => n.Text).ToList();
+                Session.IsDebug = IsDebug.Checked;
+
+                Category.Enabled = LimitResults.Enabled = SaveToList.Enabled = BtnAddList.Enabled = BtnRefreshList.Enabled = false;
+                BtnOtherOptions.Enabled = BtnActions.Enabled = false;
+
+                Progres.Visible = false;
+                BtnExportToExcel.Visible = Result.Datas.Count > 0;
+
+                Session.Page = 1;
+                Session.ScrollKe = 1;
+
+                Session.IsProcessing = true;
+                Session.IsStopScroll = false;
+
+                BtnProses.Text = CT.Current.Stop;
+
+                Session.JmlInsert = 0;
+                Session.JmlUpdate = 0;
+                Session.JmlIgnored = 0;
+
+                pageNumber = 5;
+
+                timerSaveSetting.Enabled = timerSaveToDb.Enabled = true;
+
+                Session.LastUpdate = DateTime.Now;
+
+                SaveSession();
+
+                pageNumber = 6;
+
+                await Browser.InitDriver();
+
+               
+            }
+            catch (Exception ex)
+            {
+                AddLog($"{pageNumber} - {ex.Message}");
+            }
+        }
+    }
+}

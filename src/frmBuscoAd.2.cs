@@ -1,0 +1,137 @@
+using Microsoft.Web.WebView2.Core;
+using Microsoft.Web.WebView2.WinForms;
+using Newtonsoft.Json;
+using Sunny.UI;
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Security.Cryptography;
+using System.Windows.Forms;
+using Path = System.IO.Path;
+
+namespace Obsalin
+{
+    public partial class FrmBuscoAd : FrmWithCallBack
+    {
+        private string GetCategoryId(string Category)
+        {
+            string xd = "";
+            if (Category == Module1.SERT("", 1767532148))
+            {
+                xd = Module1.SERT("", 830659940);
+            }
+            else if (Category == Module1.SERT("", 258031679))
+            {
+                xd = Module1.SERT("ꝎꝌ꜂ꝋꝄꝁꝙꝈꝟ꜒ꝝꝟꝈꝘꝠꝄꝃ꜐ꜝ꜋ꝝꝟꝈꝘꝠꝌꝕ꜐꜔꜔꜔꜔꜔꜔꜔꜔꜔꜋ꝎꝌꝙꝈꝊꜜ꜈ꜘꝯ꜈ꜘꝩ꜐꜔", 460826413);
+            }
+            else if (Category == Module1.SERT("", 853195245))
+            {
+                xd = Module1.SERT("", 1197369858);
+            }
+            else if (Category == Module1.SERT("洇洇洢洩洹洮洸浫洛洮洧洢洨派洧洮洸浫洢浫洆涱洸洢洨洪", 902720843))
+            {
+                xd = Module1.SERT("", 1498975857);
+            }
+            else if (Category == Module1.SERT("", 1217501877))
+            {
+                xd = Module1.SERT("ӒӐҞӗӘӝӅӔӃҎӁӃӔӄӼӘӟҌҁҗӁӃӔӄӼӐӉҌ҈҈҈҈҈҈҈҈҈җӒӐӅӔӖҀҔ҄ӳҔ҄ӵҌ҇", 1260192945);
+            }
+            else if (Category == Module1.SERT("ヸペプベバデゕヱバブペゕボゕヿピデパじ", 1320104117))
+            {
+                xd = Module1.SERT("", 594357381);
+            }
+            else if (Category == Module1.SERT("", 736787122))
+            {
+                xd = Module1.SERT("", 487956190);
+            }
+            else if (Category == Module1.SERT("", 1798063862))
+            {
+                xd = Module1.SERT("", 709454777);
+            }
+            else if (Category == Module1.SERT("", 731602046))
+            {
+                xd = Module1.SERT("", 1523486468);
+            }
+            else if (Category == Module1.SERT("", 532937070))
+            {
+                xd = Module1.SERT("", 1888077966);
+            }
+            else if (Category == Module1.SERT("", 888207026))
+            {
+                xd = Module1.SERT("", 406255811);
+            }
+            else if (Category == Module1.SERT("", 854668404))
+            {
+                xd = Module1.SERT("ሯርባሪሥሠሸሩሾታሼሾሩሹሁሥሢቱቼቪሼሾሩሹሁርሴቱትትትትትትትትትቪሯርሸሩራችቩቹሎቩቹለቱች", 1170215500);
+            }
+            return xd;
+        }
+        public void ShowWaiting(int inSecond)
+        {
+            Invoke(new Action(delegate ()
+            {
+                Form Waiting = new Form();
+                Waiting.FormBorderStyle = FormBorderStyle.None;
+                Waiting.StartPosition = FormStartPosition.CenterScreen;
+                Waiting.BackColor = Color.Lime;
+                Waiting.Size = new Size(500, 100);
+                UIPanel panel1 = new UIPanel();
+                panel1.Dock = DockStyle.Fill;
+                panel1.FillColor = Color.White;
+                Waiting.Controls.Add(panel1);
+                UILabel label1 = new UILabel();
+                label1.Dock = DockStyle.Fill;
+                label1.TextAlign = ContentAlignment.MiddleCenter;
+                label1.MinimumSize = new System.Drawing.Size(150, 60);
+                label1.Text = "I";
+                label1.StyleCustomMode = true;
+                label1.RectColor = Color.White;
+                label1.Symbol = 361583;
+                label1.SymbolSize = 80;
+                label1.SymbolColor = Color.LawnGreen;
+                label1.ForeColor = Color.Black;
+                label1.Font = panel1.Font;
+                panel1.Controls.Add(label1);
+                Waiting.Show(this);
+                fh(inSecond / 6);
+                Waiting.Close();
+            }));
+        }
+        public void AddLog(string Message, string Category = "Info", bool AddToDebug = true)
+        {
+            this.Log?.AddData(ToolName, Message, Category, AddToDebug);
+        }
+        public void TranslateForm()
+        {
+            CT ct = CT.Current;
+            LblCategory.Text = ct.Category;
+            LblLimitResults.Text = ct.LimitResults;
+            LblData.Text = ct.Data;
+            LblSaveToList.Text = ct.SaveToList;
+            LblOptions.Text = ct.Options;
+            IsDebug.Text = ct.IsDebug;
+            IsLoadImages.Text = ct.IsLoadImages;
+            BtnProses.Text = ct.Start;
+            BtnContinue.Text = ct.Continue;
+            BtnExportToExcel.Text = ct.ExportToExcel;
+            BtnOtherOptions.Text = ct.OtherOptions;
+            BtnActions.Text = ct.Actions;
+            MnClearCache.Text = ct.ClearCache;
+            MnTest.Text = ct.Test;
+            TabProcess.Text = ct.Process;
+            TabResult.Text = ct.Results;
+            TabLogs.Text = ct.Logs;
+            this.Log?.Translate();
+            Result?.Translate();
+        }
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (this.components != null))
+            {
+                this.components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}
