@@ -26,6 +26,7 @@ public class AppSession
     public bool IsStopScroll { get; set; }
 
     public AppSettings Cfg { get; set; }
+    public Scrape Scrape { get; set; }
 
     public List<LeadTarget> Targets { get; set; }
     public List<Lead> Results { get; set; }

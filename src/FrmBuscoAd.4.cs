@@ -1,14 +1,11 @@
 using System;
 using System.Runtime.InteropServices;
-using SunnyUI;
 using System.Windows.Forms;
 using Obsalin.Shared;
 using static ObsalinShared.MyComMem;
 
 namespace Obsalin
 {
-    [ComVisible(true)]
-    [ClassInterface(ClassInterfaceType.AutoDual)]
     public partial class FrmBuscoAd : FrmWithCallBack
     {
         private async void BtnRefreshList_Click(object sender, EventArgs e)

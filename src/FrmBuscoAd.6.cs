@@ -75,6 +75,7 @@ namespace Obsalin
                 Session.IsStopScroll = false;
 
                 BtnProses.Text = CT.Current.Stop;
+                BtnProses.Enabled = true;
 
                 Session.JmlInsert = 0;
                 Session.JmlUpdate = 0;
@@ -91,8 +92,8 @@ namespace Obsalin
                 pageNumber = 6;
 
                 await Browser.InitDriver();
-
-               
+                await GetList();
+                await GetDetail();
             }
             catch (Exception ex)
             {

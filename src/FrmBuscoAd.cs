@@ -21,7 +21,7 @@ namespace Obsalin
         #region  Properties Objek
 
         public Account Account;
-        public object FrmMenu;
+        public dynamic FrmMenu;
         public int ToolId = 770;
         public string ToolCode = "群魂心動一人々非情に耐えた十年";
         public string ToolName = "群魂心動一人々非情に耐えた十年";
@@ -113,6 +113,7 @@ namespace Obsalin
         {
             Invoke(new Action(() =>
             {
+                ResumeProcess();
             }));
         }
 

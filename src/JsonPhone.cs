@@ -1,5 +1,4 @@
 using System.Net.Http;
-using Mapster;
 using Newtonsoft.Json;
 using Microsoft.Web.WebView2.Core;
 using Microsoft.Web.WebView2.WinForms;

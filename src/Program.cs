@@ -1,5 +1,4 @@
 using Microsoft.CSharp.RuntimeBinder;
-using Microsoft.Web.WebView2.DevToolsProtocolExtension;
 using Microsoft.Web.WebView2.WinForms;
 using Newtonsoft.Json;
 using Obsalin.Shared;
@@ -8,8 +7,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Z.ExtensionMethods;
-using Mapster;
 using WebView2.DevTools.Dom;
 using System.Text.RegularExpressions;
 using System.Net.Http;
@@ -104,6 +101,7 @@ namespace Obsalin
             if (!result.IsOk())
             {
                 MessageBox.Show(result.Message);
+                return;
             }
 
             List<string> keywordSearch = result.Data.Jobs.Select(j => j.KEYWORDS).ToList();

@@ -94,7 +94,7 @@ namespace Obsalin
                 label1.Font = panel1.Font;
                 panel1.Controls.Add(label1);
                 Waiting.Show(this);
-                fh(inSecond / 6);
+                fh(inSecond);
                 Waiting.Close();
             }));
         }
