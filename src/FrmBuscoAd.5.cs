@@ -13,13 +13,12 @@ namespace Obsalin
         public async Task GetList()
         {
             int StopScrapeToken = 0;
-            DataList dataList = new DataList();
             try
             {
                 AppSession session = Session;
                 session.LastProcess = SERT("ｎｬｽｅ｠ｺｽ", 1045036809);
                 LstStr.Clear();
-                while (true)
+                while (Session.IsProcessing)
                 {
                     StopScrapeToken = 2;
                     HtmlElement pager = await Driver.WaitForXPathAsync("//div[not(@class='pagination-hidden hidden')]//ul[@class='pagination']");
@@ -27,6 +26,7 @@ namespace Obsalin
                     {
                         AddLog(SERT("ㅾㅜㅁㅊㅛㅍㅚㄎㅢㅇㅝㅚㄎㅠㅁㅚㄎㅨㅁㅛㅀㅊ", 1193095470), SERT("㎓㎴㎼㎵", 408302554), true);
                         StopScrape();
+                        break;
                     }
 
                     StopScrapeToken = 3;
@@ -35,11 +35,13 @@ namespace Obsalin
                     {
                         AddLog(SERT("", 1754587324), SERT("滾滙滑滘", 1512468151), true);
                         StopScrape();
+                        break;
                     }
                     StopScrapeToken = 4;
                     foreach (var item in items)
 
                     {
+                        DataList dataList = new DataList();
                         if (Session.Targets.Count < Session.TargetLimit)
                         {
                             await item.EvaluateFunctionAsync("evn=>evn.click()");
@@ -93,9 +95,8 @@ namespace Obsalin
                             await nextPages[0].EvaluateFunctionAsync("foo=>foo.click()");
                             StopScrapeToken = 17;
                             Session.Page += 1;
-                            await nextPages[0].EvaluateFunctionAsync("foo=>foo.click()");
                             int timeLimit = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
-                            await Task.Delay(500);
+                            await Task.Delay(1000 * timeLimit);
                             continue;
                         }
                         else

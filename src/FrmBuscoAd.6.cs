@@ -35,7 +35,7 @@ namespace Obsalin
                 pageNumber = 3;
 
                 Session.Category = Category.Text;
-                Session.TargetLimit = Convert.ToInt32(LimitResults.Text);
+                Session.TargetLimit = LimitResults.Text == "ALL" ? int.MaxValue : Convert.ToInt32(LimitResults.Text);
                 Session.IsDebug = IsDebug.Checked;
                 Session.IsLoadImage = IsLoadImages.Checked;
 
@@ -57,7 +57,7 @@ namespace Obsalin
 
                 Session.SearchKeyword = "";
                 Session.Category = Category.Text;
-                Session.TargetLimit = Convert.ToInt32(LimitResults.Text);
+                Session.TargetLimit = LimitResults.Text == "ALL" ? int.MaxValue : Convert.ToInt32(LimitResults.Text);
                 Session.ListIds = SaveToList.Nodes.Descendants().Where(n => n.Checked).Select(n => n.Name).ToList();
                 Session.ListIdsStr = SaveToList.Nodes.Descendants().Where(n => n.Checked).Select(n => n.Text).ToList();
                 Session.IsDebug = IsDebug.Checked;
@@ -85,7 +85,7 @@ namespace Obsalin
 
                 timerSaveSetting.Enabled = timerSaveToDb.Enabled = true;
 
-                Session.LastUpdate = DateTime.Now;
+                Session.LastUpdate = DateTime.UtcNow;
 
                 SaveSession();
 
@@ -98,6 +98,7 @@ namespace Obsalin
             catch (Exception ex)
             {
                 AddLog($"{pageNumber} - {ex.Message}");
+                InitUiForProcessStopped();
             }
         }
     }

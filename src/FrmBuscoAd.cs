@@ -200,7 +200,10 @@ namespace Obsalin
                     timerSaveToDb.Stop();
                     SaveToMyObsaLin();
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    AddLog(ex.Message, "OnTimerSaveToDb", true);
+                }
             }
             finally
             {

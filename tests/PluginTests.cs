@@ -25,11 +25,17 @@ namespace Tests
         });
 
         [Fact]
-        public void ProcessWithNoListCheckedWarnsAndRunsNothing() => Host.Run(() =>
+        public void ProcessWithNoListCheckedOrABadLimitRunsNothing() => Host.Run(() =>
         {
             Host host = new Host();
             host.Get<UIButton>("BtnProses").PerformClick();
             Assert.Contains(CT.Current.SelectListBeforeStart, host.Dialogs);
+            Assert.False(host.Session.IsProcessing);
+            Assert.True(host.Get<UIButton>("BtnProses").Enabled);
+
+            host.CheckedList();
+            host.Get<UITextBox>("LimitResults").Text = "many";
+            host.Get<UIButton>("BtnProses").PerformClick();
             Assert.False(host.Session.IsProcessing);
             Assert.True(host.Get<UIButton>("BtnProses").Enabled);
         });
@@ -43,6 +49,7 @@ namespace Tests
             host.Page(host.Form.UrlUtama + "/page2.html", pager + "<li class='pagination-next '><a class='page-link' href='page3.html'>&gt;</a></li></ul></div>");
             host.Page(host.Form.UrlUtama + "/page3.html", pager + "<li class='pagination-next ' disabled='disabled'><a class='page-link'>&gt;</a></li></ul></div>");
             host.Get<UIComboBox>("Category").SelectedIndex = 1;
+            host.Session.Cfg.IntervalNextPageMax = 1;
         }
 
         [Fact]
@@ -51,10 +58,15 @@ namespace Tests
             Host host = new Host();
             Listing(host);
             host.CheckedList();
-            host.Get<UIButton>("BtnProses").PerformClick();
-            Host.Until(() => host.IsIdle && host.Logs.Contains(CT.Current.ReachedLimitList));
-            Assert.EndsWith("/page3.html", host.Get<AxBrowser>("Browser").WebView.Source.AbsoluteUri);
-            Assert.False(host.Session.IsProcessing);
+            host.Get<UITextBox>("LimitResults").Text = "0";
+            for (int run = 0; run < 2; run++)
+            {
+                host.Get<UIButton>("BtnProses").PerformClick();
+                Host.Until(() => host.IsIdle && host.Logs.Contains(CT.Current.ReachedLimitList));
+                Assert.EndsWith("/page3.html", host.Get<AxBrowser>("Browser").WebView.Source.AbsoluteUri);
+                Assert.False(host.Session.IsProcessing);
+                Assert.Equal("ALL", host.Get<UITextBox>("LimitResults").Text);
+            }
         });
 
         [Fact]
@@ -69,6 +81,7 @@ namespace Tests
             Assert.False(host.Session.IsProcessing);
             Assert.Contains(CT.Current.StopByUser, host.Logs);
             Host.Until(() => host.IsIdle);
+            Assert.DoesNotContain(CT.Current.ReachedLimitList, host.Logs);
         });
 
         [Fact]
