@@ -12,7 +12,7 @@ namespace Obsalin
     {
         public async Task GetList()
         {
-            int StopScrapeToken = 0;
+            int step = 0;
             try
             {
                 AppSession session = Session;
@@ -20,7 +20,7 @@ namespace Obsalin
                 LstStr.Clear();
                 while (Session.IsProcessing)
                 {
-                    StopScrapeToken = 2;
+                    step = 2;
                     HtmlElement pager = await Driver.WaitForXPathAsync("//div[not(@class='pagination-hidden hidden')]//ul[@class='pagination']");
                     if (pager == null)
                     {
@@ -29,7 +29,7 @@ namespace Obsalin
                         break;
                     }
 
-                    StopScrapeToken = 3;
+                    step = 3;
                     HtmlElement[] items = await pager.XPathAsync("//li/a[@class='page-link']");
                     if (items.Length <= 0)
                     {
@@ -37,7 +37,7 @@ namespace Obsalin
                         StopScrape();
                         break;
                     }
-                    StopScrapeToken = 4;
+                    step = 4;
                     foreach (var item in items)
 
                     {
@@ -45,20 +45,20 @@ namespace Obsalin
                         if (Session.Targets.Count < Session.TargetLimit)
                         {
                             await item.EvaluateFunctionAsync("evn=>evn.click()");
-                            var spewDetail = await item.XPathAsync(SERT("骨骩骩髮骴", 9607814));
-                            if (spewDetail.Length > 0)
+                            var nameElements = await item.XPathAsync(SERT("骨骩骩髮骴", 9607814));
+                            if (nameElements.Length > 0)
                             {
-                                dataList.Name = await spewDetail[0].EvaluateFunctionAsync<string>($@"div=>div.innerText", spewDetail[0]);
+                                dataList.Name = await nameElements[0].EvaluateFunctionAsync<string>($@"div=>div.innerText", nameElements[0]);
                             }
-                            var detailWrap = await item.XPathAsync(SERT("ᇰᇱᇱᆿ", 2128351710));
-                            if (detailWrap.Length > 0)
+                            var linkElements = await item.XPathAsync(SERT("ᇰᇱᇱᆿ", 2128351710));
+                            if (linkElements.Length > 0)
                             {
-                                dataList.Url = await detailWrap[0].EvaluateFunctionAsync<string>($@"div=>div.href", detailWrap[0]);
+                                dataList.Url = await linkElements[0].EvaluateFunctionAsync<string>($@"div=>div.href", linkElements[0]);
                             }
-                            StopScrapeToken = 7;
+                            step = 7;
                             if (string.IsNullOrEmpty(dataList.Name) == false)
                             {
-                                StopScrapeToken = 8;
+                                step = 8;
                                 var extId = StringHelper.GetBetween(dataList.Url, SERT("ฑขคนณผต๟", 441257584), SERT("䉇", 2133148264));
                                 if (Session.Targets.Where(p => p.ExtId == extId).Count() == 0)
                                 {
@@ -68,7 +68,7 @@ namespace Obsalin
                         }
 
                     }
-                    StopScrapeToken = 9;
+                    step = 9;
                     if (Session.IsDebug)
                     {
                         AddLog(
@@ -76,7 +76,7 @@ namespace Obsalin
                             SERT("뽬뽋뽃뽊", 1146076965), true);
                     }
 
-                    StopScrapeToken = 10;
+                    step = 10;
                     var nextPageBtn = await Driver.FindElementSafe("//li[@class='pagination-next ']/a[@class='page-link']", true);
                     if (nextPageBtn is null)
                     {
@@ -84,16 +84,16 @@ namespace Obsalin
                         break;
                     }
 
-                    StopScrapeToken = 11;
+                    step = 11;
                     if (Session.Targets.Count < Session.TargetLimit)
                     {
-                        StopScrapeToken = 12;
+                        step = 12;
                         var nextPages = await Driver.XPathAsync("//li[@class='pagination-next ']/a[@class='page-link' and not(parent::li/@disabled)]");
                         if (nextPages.Length > 0)
                         {
-                            StopScrapeToken = 16;
+                            step = 16;
                             await nextPages[0].EvaluateFunctionAsync("foo=>foo.click()");
-                            StopScrapeToken = 17;
+                            step = 17;
                             Session.Page += 1;
                             int timeLimit = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
                             await Task.Delay(1000 * timeLimit);
@@ -113,7 +113,7 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                AddLog(string.Format(SERT("", 1702964408), StopScrapeToken, ex.Message), SERT("ㅕㆆㅄㅁㆋ㆑ㆉㆊㅣㆄㅙㅔ", 2143880586), true);
+                AddLog(string.Format(SERT("", 1702964408), step, ex.Message), SERT("ㅕㆆㅄㅁㆋ㆑ㆉㆊㅣㆄㅙㅔ", 2143880586), true);
                 StopScrape();
             }
         }

@@ -14,58 +14,58 @@ namespace Obsalin
 {
     public partial class FrmBuscoAd : FrmWithCallBack
     {
-        private string GetCategoryId(string Category)
+        private string GetCategoryId(string category)
         {
-            string xd = "";
-            if (Category == Module1.SERT("", 1767532148))
+            string categoryId = "";
+            if (category == Module1.SERT("", 1767532148))
             {
-                xd = Module1.SERT("", 830659940);
+                categoryId = Module1.SERT("", 830659940);
             }
-            else if (Category == Module1.SERT("", 258031679))
+            else if (category == Module1.SERT("", 258031679))
             {
-                xd = Module1.SERT("ꝎꝌ꜂ꝋꝄꝁꝙꝈꝟ꜒ꝝꝟꝈꝘꝠꝄꝃ꜐ꜝ꜋ꝝꝟꝈꝘꝠꝌꝕ꜐꜔꜔꜔꜔꜔꜔꜔꜔꜔꜋ꝎꝌꝙꝈꝊꜜ꜈ꜘꝯ꜈ꜘꝩ꜐꜔", 460826413);
+                categoryId = Module1.SERT("ꝎꝌ꜂ꝋꝄꝁꝙꝈꝟ꜒ꝝꝟꝈꝘꝠꝄꝃ꜐ꜝ꜋ꝝꝟꝈꝘꝠꝌꝕ꜐꜔꜔꜔꜔꜔꜔꜔꜔꜔꜋ꝎꝌꝙꝈꝊꜜ꜈ꜘꝯ꜈ꜘꝩ꜐꜔", 460826413);
             }
-            else if (Category == Module1.SERT("", 853195245))
+            else if (category == Module1.SERT("", 853195245))
             {
-                xd = Module1.SERT("", 1197369858);
+                categoryId = Module1.SERT("", 1197369858);
             }
-            else if (Category == Module1.SERT("洇洇洢洩洹洮洸浫洛洮洧洢洨派洧洮洸浫洢浫洆涱洸洢洨洪", 902720843))
+            else if (category == Module1.SERT("洇洇洢洩洹洮洸浫洛洮洧洢洨派洧洮洸浫洢浫洆涱洸洢洨洪", 902720843))
             {
-                xd = Module1.SERT("", 1498975857);
+                categoryId = Module1.SERT("", 1498975857);
             }
-            else if (Category == Module1.SERT("", 1217501877))
+            else if (category == Module1.SERT("", 1217501877))
             {
-                xd = Module1.SERT("ӒӐҞӗӘӝӅӔӃҎӁӃӔӄӼӘӟҌҁҗӁӃӔӄӼӐӉҌ҈҈҈҈҈҈҈҈҈җӒӐӅӔӖҀҔ҄ӳҔ҄ӵҌ҇", 1260192945);
+                categoryId = Module1.SERT("ӒӐҞӗӘӝӅӔӃҎӁӃӔӄӼӘӟҌҁҗӁӃӔӄӼӐӉҌ҈҈҈҈҈҈҈҈҈җӒӐӅӔӖҀҔ҄ӳҔ҄ӵҌ҇", 1260192945);
             }
-            else if (Category == Module1.SERT("ヸペプベバデゕヱバブペゕボゕヿピデパじ", 1320104117))
+            else if (category == Module1.SERT("ヸペプベバデゕヱバブペゕボゕヿピデパじ", 1320104117))
             {
-                xd = Module1.SERT("", 594357381);
+                categoryId = Module1.SERT("", 594357381);
             }
-            else if (Category == Module1.SERT("", 736787122))
+            else if (category == Module1.SERT("", 736787122))
             {
-                xd = Module1.SERT("", 487956190);
+                categoryId = Module1.SERT("", 487956190);
             }
-            else if (Category == Module1.SERT("", 1798063862))
+            else if (category == Module1.SERT("", 1798063862))
             {
-                xd = Module1.SERT("", 709454777);
+                categoryId = Module1.SERT("", 709454777);
             }
-            else if (Category == Module1.SERT("", 731602046))
+            else if (category == Module1.SERT("", 731602046))
             {
-                xd = Module1.SERT("", 1523486468);
+                categoryId = Module1.SERT("", 1523486468);
             }
-            else if (Category == Module1.SERT("", 532937070))
+            else if (category == Module1.SERT("", 532937070))
             {
-                xd = Module1.SERT("", 1888077966);
+                categoryId = Module1.SERT("", 1888077966);
             }
-            else if (Category == Module1.SERT("", 888207026))
+            else if (category == Module1.SERT("", 888207026))
             {
-                xd = Module1.SERT("", 406255811);
+                categoryId = Module1.SERT("", 406255811);
             }
-            else if (Category == Module1.SERT("", 854668404))
+            else if (category == Module1.SERT("", 854668404))
             {
-                xd = Module1.SERT("ሯርባሪሥሠሸሩሾታሼሾሩሹሁሥሢቱቼቪሼሾሩሹሁርሴቱትትትትትትትትትቪሯርሸሩራችቩቹሎቩቹለቱች", 1170215500);
+                categoryId = Module1.SERT("ሯርባሪሥሠሸሩሾታሼሾሩሹሁሥሢቱቼቪሼሾሩሹሁርሴቱትትትትትትትትትቪሯርሸሩራችቩቹሎቩቹለቱች", 1170215500);
             }
-            return xd;
+            return categoryId;
         }
         public void ShowWaiting(int inSecond)
         {
@@ -94,7 +94,7 @@ namespace Obsalin
                 label1.Font = panel1.Font;
                 panel1.Controls.Add(label1);
                 Waiting.Show(this);
-                fh(inSecond);
+                Wait(inSecond);
                 Waiting.Close();
             }));
         }

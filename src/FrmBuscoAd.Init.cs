@@ -73,7 +73,7 @@ namespace Obsalin
         }
 
         /// <summary>Waits the given seconds while the window keeps painting.</summary>
-        private void fh(int seconds)
+        private void Wait(int seconds)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (DateTime.Now < end)

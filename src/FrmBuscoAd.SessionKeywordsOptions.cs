@@ -64,28 +64,28 @@ namespace Obsalin
         private async void BtnAddList_Click(object sender, EventArgs e)
         {
             string keywords = TBKeyword.Text;
-            string wacthFor = "";
+            string watchFor = "";
             string validateWatch = "";
             string directive = "";
             string connected = "";
-            string candidateds = "";
+            string candidates = "";
             string without = "";
             if (Session.Scrape.Code == PluginName.GoogleAds)            
             {
-                wacthFor = Regex.Replace(CBKeywordIncludeAd.Text, @"▲", "");
-                validateWatch = wacthFor.Split(',')[0];
+                watchFor = Regex.Replace(CBKeywordIncludeAd.Text, @"▲", "");
+                validateWatch = watchFor.Split(',')[0];
                 directive = CBKeywordOptions.Text;
-                connected = wacthFor.Split(',')[1];
-                candidateds = TBCandidates.Text;
+                connected = watchFor.Split(',')[1];
+                candidates = TBCandidates.Text;
                 without = CBWithWithout.Text;
             }
             else if (Session.Scrape.Code == PluginName.GoogleMaps)
             {
-                wacthFor = "";
+                watchFor = "";
                 validateWatch = "";
                 directive = "web";
                 connected = Regex.Replace(CBLocation.Text, @"▲", "");
-                candidateds = TBCandidates.Text;
+                candidates = TBCandidates.Text;
                 without = CBWithWithout.Text;
             }
             
@@ -93,9 +93,9 @@ namespace Obsalin
                 Account.Name, Account.Email, Account.Token, 
                 Session.Scrape.Name, Session.Scrape.Code, Session.Scrape.Website,
                 keywords, 
-                wacthFor, validateWatch, directive, 
+                watchFor, validateWatch, directive, 
                 connected, 
-                candidateds,
+                candidates,
                 without
             );
             if (!result.IsOk())

@@ -16,11 +16,11 @@ namespace Obsalin
     {
         private async void StartScrape()
         {
-            var pageNumber = 0;
+            var step = 0;
 
             try
             {
-                pageNumber = 1;
+                step = 1;
 
                 if (string.IsNullOrEmpty(SaveToList.Text))
                 {
@@ -29,17 +29,17 @@ namespace Obsalin
                     return;
                 }
 
-                pageNumber = 2;
+                step = 2;
                 BtnProses.Enabled = false;
 
-                pageNumber = 3;
+                step = 3;
 
                 Session.Category = Category.Text;
                 Session.TargetLimit = LimitResults.Text == "ALL" ? int.MaxValue : Convert.ToInt32(LimitResults.Text);
                 Session.IsDebug = IsDebug.Checked;
                 Session.IsLoadImage = IsLoadImages.Checked;
 
-                pageNumber = 4;
+                step = 4;
 
                 Session.LastProcess = $"{MyProcess.Count}/{Result.Datas.Count}/{Log.Datas.Count}";
                 AddLog(CT.Current.Starting, $"{MyProcess.Count}/{Result.Datas.Count}/{Log.Datas.Count}", true);
@@ -81,7 +81,7 @@ namespace Obsalin
                 Session.JmlUpdate = 0;
                 Session.JmlIgnored = 0;
 
-                pageNumber = 5;
+                step = 5;
 
                 timerSaveSetting.Enabled = timerSaveToDb.Enabled = true;
 
@@ -89,7 +89,7 @@ namespace Obsalin
 
                 SaveSession();
 
-                pageNumber = 6;
+                step = 6;
 
                 await Browser.InitDriver();
                 await GetList();
@@ -97,7 +97,7 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                AddLog($"{pageNumber} - {ex.Message}");
+                AddLog($"{step} - {ex.Message}");
                 InitUiForProcessStopped();
             }
         }

@@ -217,14 +217,14 @@ namespace Obsalin
             try
             {
                 step = 1;
-                string str = string.Concat(App.PathSessions, Account.Code, "群魂心動一人々非情に耐えた十年", Account.Id, "群魂心動一人々非情に耐えた十年");
-                string sessionFolder = GetCategoryId(Session.Category);
+                string sessionFolder = string.Concat(App.PathSessions, Account.Code, "群魂心動一人々非情に耐えた十年", Account.Id, "群魂心動一人々非情に耐えた十年");
+                string categoryId = GetCategoryId(Session.Category);
 
                 var config = new ObsalinBrowserConfig()
                 {
                     IsDefaultImageDetection = true,
-                    SessionFolder = str,
-                    OpeningUrl = UrlUtama + "群魂心動一人々非情に耐えた十年" + sessionFolder,
+                    SessionFolder = sessionFolder,
+                    OpeningUrl = UrlUtama + "群魂心動一人々非情に耐えた十年" + categoryId,
                     AutoInitBrowser = false,
                     AutoInitDriver = false,
                     AutoOpenDevTools = false,
