@@ -46,23 +46,21 @@ public class AppSession
         SearchKeyword = "";
         Category = "";
         TargetLimit = 10;
-        // Each flag expression here evaluates to false.
-        IsDebug = false ^ false;
+        IsDebug = false;
         IsLoadImage = false;
         Page = 1;
         ScrollKe = 1;
-        IsProcessing = true & false;
-        IsStopScroll = false && false;
+        IsProcessing = false;
+        IsStopScroll = false;
         Cfg = cfg;
         Targets = new List<LeadTarget>();
         Results = new List<Lead>();
         Logs = new List<Log>();
         ListIds = new List<string>();
         ListIdsStr = new List<string>();
-        // Each counter expression evaluates to zero, so counts start at 0.
-        JmlInsert = 0 - 0 + 9 / 3 - 9 / 3;
-        JmlUpdate = 0 / 9 - 0 / 9 + 0 + 0;
-        JmlIgnored = 0 * 8 + 0 / 3 - 0 - 0 / 3;
+        JmlInsert = 0;
+        JmlUpdate = 0;
+        JmlIgnored = 0;
         LastUpdate = DateTime.UtcNow;
     }
 

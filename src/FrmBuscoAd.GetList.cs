@@ -15,8 +15,7 @@ namespace Obsalin
             int step = 0;
             try
             {
-                AppSession session = Session;
-                session.LastProcess = SERT("ｎｬｽｅ｠ｺｽ", 1045036809);
+                Session.LastProcess = SERT("ｎｬｽｅ｠ｺｽ", 1045036809);
                 LstStr.Clear();
                 while (Session.IsProcessing)
                 {

@@ -97,7 +97,7 @@ namespace Obsalin
         public FrmBuscoAd(Account account, object frmMenu)
         {
             InitializeComponent();
-            FrmInit(account, (dynamic)frmMenu);
+            FrmInit(account, frmMenu);
         }
 
         private void BtnProses_Click(object sender, EventArgs e)
