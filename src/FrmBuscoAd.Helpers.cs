@@ -71,31 +71,31 @@ namespace Obsalin
         {
             Invoke(new Action(delegate ()
             {
-                Form Waiting = new Form();
-                Waiting.FormBorderStyle = FormBorderStyle.None;
-                Waiting.StartPosition = FormStartPosition.CenterScreen;
-                Waiting.BackColor = Color.Lime;
-                Waiting.Size = new Size(500, 100);
-                UIPanel panel1 = new UIPanel();
-                panel1.Dock = DockStyle.Fill;
-                panel1.FillColor = Color.White;
-                Waiting.Controls.Add(panel1);
-                UILabel label1 = new UILabel();
-                label1.Dock = DockStyle.Fill;
-                label1.TextAlign = ContentAlignment.MiddleCenter;
-                label1.MinimumSize = new System.Drawing.Size(150, 60);
-                label1.Text = "I";
-                label1.StyleCustomMode = true;
-                label1.RectColor = Color.White;
-                label1.Symbol = 361583;
-                label1.SymbolSize = 80;
-                label1.SymbolColor = Color.LawnGreen;
-                label1.ForeColor = Color.Black;
-                label1.Font = panel1.Font;
-                panel1.Controls.Add(label1);
-                Waiting.Show(this);
+                Form waitingForm = new Form();
+                waitingForm.FormBorderStyle = FormBorderStyle.None;
+                waitingForm.StartPosition = FormStartPosition.CenterScreen;
+                waitingForm.BackColor = Color.Lime;
+                waitingForm.Size = new Size(500, 100);
+                UIPanel panel = new UIPanel();
+                panel.Dock = DockStyle.Fill;
+                panel.FillColor = Color.White;
+                waitingForm.Controls.Add(panel);
+                UILabel label = new UILabel();
+                label.Dock = DockStyle.Fill;
+                label.TextAlign = ContentAlignment.MiddleCenter;
+                label.MinimumSize = new System.Drawing.Size(150, 60);
+                label.Text = "I";
+                label.StyleCustomMode = true;
+                label.RectColor = Color.White;
+                label.Symbol = 361583;
+                label.SymbolSize = 80;
+                label.SymbolColor = Color.LawnGreen;
+                label.ForeColor = Color.Black;
+                label.Font = panel.Font;
+                panel.Controls.Add(label);
+                waitingForm.Show(this);
                 Wait(inSecond);
-                Waiting.Close();
+                waitingForm.Close();
             }));
         }
         public void AddLog(string Message, string Category = "Info", bool AddToDebug = true)
